@@ -1,0 +1,2 @@
+// Stand-in for DOTween: UI_Credits has the using and calls nothing of it.
+namespace DG.Tweening { }
