@@ -138,6 +138,7 @@ public class SwingTests : Scene {
         // The ball weighs 0.02 and the force acts over 0.02 s, so its velocity is the force.
         var expected = new Vector3(0, 0.5f, 1).normalized * (3500 * 2 * 3.92f * 1.1f);
         Assert.True(Vector3.Distance(expected, ball.velocity) < 0.1f);
+        Assert.Equal(1.5f, Time.timeScale, 3);
         Assert.Equal(1, game.CurMissionManager.GetMissionValue(GameDefine.MISSIONTYPE.PERFECT_TIMES));
     }
 
