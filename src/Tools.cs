@@ -32,7 +32,8 @@ public static class Tools {
         float step = 1f / stepsPerSecond;
         Vector3 velocity = body.velocity + force * (step / body.mass);
         Vector3 pos = body.position;
-        for (steps = 0; steps < maxSteps; ) {
+        steps = 0;
+        while (steps < maxSteps) {
             velocity = (velocity + Physics.gravity * step) * Mathf.Max(0, 1 - body.drag * step);
             pos = pos + velocity * step;
             steps++;
