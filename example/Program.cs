@@ -99,9 +99,9 @@ public static class Program {
             Console.WriteLine("  " + item.NameLabel.text + ": " + (item.LockSp.enabled ? item.targetLabel.text + " locked" : item.targetCompleteLabel.text) + ", new " + (item.NewFlag.alpha > 0));
         }
         items[1].OnClickItem();
-        Console.WriteLine("  Blue clicked: " + (GameDefine.CHARACTER)PlayerPrefsManager.GetCharacterState(1) + ", saved mission value " + PlayerPrefsManager.GetTargetMissionVlue());
+        Console.WriteLine("  Blue clicked: " + (GameDefine.CHARACTER)PlayerPrefsManager.GetCharacterState(1) + ", saved mission value " + PlayerPrefsManager.GetTargetMissionValue());
         items[0].OnClickItem();
-        Console.WriteLine("  selected Red clicked: saved mission value " + PlayerPrefsManager.GetTargetMissionVlue());
+        Console.WriteLine("  selected Red clicked: saved mission value " + PlayerPrefsManager.GetTargetMissionValue());
 
         Console.WriteLine("e. credits popup");
         var menuButton = new GameObject("CreditsButton");

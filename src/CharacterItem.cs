@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class CharacterItem : MonoBehaviour {
 
-    public delegate void OnclickItem(int inedex);
+    public delegate void OnclickItem(int index);
     public UISprite BgSp;
     public UISprite IconSp;
     public UILabel targetLabel;
@@ -18,7 +18,7 @@ public class CharacterItem : MonoBehaviour {
     public UISprite LockSp;
     private CharacterData CurData;
     private int CurSelect;
-    private int CurMissonValue;
+    private int CurMissionValue;
     private int CurIndex;
     private int CurState;
     public OnclickItem DeleOnClickItem;
@@ -39,15 +39,15 @@ public class CharacterItem : MonoBehaviour {
             return;
         }
         CurSelect = PlayerPrefsManager.GetCurCharacter();
-        CurMissonValue = PlayerPrefsManager.GetTargetMissionVlue();
+        CurMissionValue = PlayerPrefsManager.GetTargetMissionValue();
         CurState = PlayerPrefsManager.GetCharacterState(CurData.ID);
         IconSp.spriteName = CurData.Icon;
         IconSp.MakePixelPerfect();
         NameLabel.text = CurData.Name;
         // Locked while the saved mission value is below the target, e.g. 3 of 10 shows "3/10" with
         // the lock; 10 of 10 shows just "10".
-        if (CurMissonValue < CurData.Target) {
-            targetLabel.text = string.Format("{0}/{1}", CurMissonValue, CurData.Target);
+        if (CurMissionValue < CurData.Target) {
+            targetLabel.text = string.Format("{0}/{1}", CurMissionValue, CurData.Target);
             targetLabel.alpha = 1;
             targetCompleteLabel.alpha = 0;
             LockSp.enabled = true;
@@ -98,7 +98,7 @@ public class CharacterItem : MonoBehaviour {
     }
 
     /// <summary>
-    /// Must run after CurMissonValue is read, since the unselected look depends on the lock state.
+    /// Must run after CurMissionValue is read, since the unselected look depends on the lock state.
     /// </summary>
     public void ChangeSelectBg(int select) {
         CurSelect = select;
@@ -108,7 +108,7 @@ public class CharacterItem : MonoBehaviour {
             RightBg.spriteName = "ball_text_1";
         }
         else {
-            if (CurMissonValue < CurData.Target) {
+            if (CurMissionValue < CurData.Target) {
                 BgSp.spriteName = "Ball_Button_3";
                 NameSp.spriteName = "character_name_02";
                 RightBg.spriteName = "ball_text";

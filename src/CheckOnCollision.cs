@@ -9,12 +9,12 @@ public class CheckOnCollision : MonoBehaviour {
     /// <summary>
     /// Ignores hits while disabled, so a one-shot trigger stays spent until SetEnable.
     /// </summary>
-    void OnCollisionEnter(Collision collission) {
+    void OnCollisionEnter(Collision collision) {
         if (!this.enabled) {
             return;
         }
         // Only objects tagged "Ball" count, one mission step per hit.
-        if (collission.collider.tag.Equals("Ball")) {
+        if (collision.collider.tag.Equals("Ball")) {
             MonoSingleton<GameController>.Instance.CurMissionManager.UpdateMissionValue(StateOption, 1);
             if (IsOnlyOnce) {
                 this.enabled = false;

@@ -13,6 +13,6 @@ public class MissionManager {
 
     public void SaveMissionValue(GameDefine.MISSIONTYPE type, int value) {
         UpdateMissionValue(type, value);
-        PlayerPrefsManager.SetTargetMissionVlue(PlayerPrefsManager.GetTargetMissionVlue() + value);
+        PlayerPrefsManager.SetTargetMissionValue(PlayerPrefsManager.GetTargetMissionValue() + value);
     }
 }

@@ -6,11 +6,11 @@ public static class PlayerPrefsManager {
         return PlayerPrefs.GetInt("CurCharacter", 0);
     }
 
-    public static int GetTargetMissionVlue() {
+    public static int GetTargetMissionValue() {
         return PlayerPrefs.GetInt("TargetMissionValue", 0);
     }
 
-    public static void SetTargetMissionVlue(int value) {
+    public static void SetTargetMissionValue(int value) {
         PlayerPrefs.SetInt("TargetMissionValue", value);
     }
 
@@ -29,7 +29,7 @@ public static class PlayerPrefsManager {
         set { SetBool("BGMOn", value); }
     }
 
-    public static bool IsSounEffectOn {
+    public static bool IsSoundEffectOn {
         get { return GetBool("SoundEffectOn", true); }
         set { SetBool("SoundEffectOn", value); }
     }

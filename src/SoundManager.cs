@@ -50,10 +50,10 @@ public class SoundManager : MonoSingleton<SoundManager>
         if(!QualityManager.WillShowFx)
         {
             PlayerPrefsManager.IsBGMOn = false;
-            PlayerPrefsManager.IsSounEffectOn = false;
+            PlayerPrefsManager.IsSoundEffectOn = false;
         }
 
-        isEffectOn = PlayerPrefsManager.IsSounEffectOn;
+        isEffectOn = PlayerPrefsManager.IsSoundEffectOn;
         isBGMOn = PlayerPrefsManager.IsBGMOn;
     }
 
@@ -136,7 +136,7 @@ public class SoundManager : MonoSingleton<SoundManager>
 
 	public void ChangeSoundEffectState(bool isOn){
 
-        PlayerPrefsManager.IsSounEffectOn = isOn;
+        PlayerPrefsManager.IsSoundEffectOn = isOn;
 		isEffectOn = isOn;
 	}
 

@@ -8,7 +8,7 @@ public class SwingController : MonoSingleton<SwingController> {
     /// </summary>
     public const float PERFECT_EULAR = 1.7111111f;
     public const float GREAT_EULAR = 12.222222f;
-    private const float HALF_OF_MAX_ANGEL = 22f;
+    private const float HALF_OF_MAX_ANGLE = 22f;
     private const float minForce = 2000f;
 	private const float maxForce = 3500f;
 	private const float maxAngle = 22.0f;
@@ -24,7 +24,7 @@ public class SwingController : MonoSingleton<SwingController> {
 	private GameObject ArrowObj;
 	
 	private CameraController camController;
-	private Vector3 CureularAngel = Vector3.zero;
+	private Vector3 CurEularAngle = Vector3.zero;
 
     private AnimationCurve swingCurve;
 
@@ -50,14 +50,14 @@ public class SwingController : MonoSingleton<SwingController> {
 	void Update () {
 
 		if(isSwingNow){
-			InputListner();
+			InputListener();
 
             // The tap handler can stop the swing, so this check keeps the launcher at the angle
             // that was tapped.
             if (isSwingNow)
             {
-                CureularAngel = ChangeEularWithinLimit();
-                transform.localEulerAngles = CureularAngel;
+                CurEularAngle = ChangeEularWithinLimit();
+                transform.localEulerAngles = CurEularAngle;
             }
 		}
 	}
@@ -76,18 +76,18 @@ public class SwingController : MonoSingleton<SwingController> {
 
 		curTimer += Time.deltaTime;
 		
-		return curNormalizedValue * HALF_OF_MAX_ANGEL * Vector3.up;
+		return curNormalizedValue * HALF_OF_MAX_ANGLE * Vector3.up;
 	}
 	
-	private void InputListner(){
+	private void InputListener(){
 
         if (Input.GetMouseButtonDown(0) && !Tools.IsCurPointOverUI(Input.mousePosition) && camController.IsNormalCamera)
         {			
 			isSwingNow = false;
             GameController.gameState = GameController.GameState.Run;
 			if(GameSettingManager.IsGameTestFlag){ //NOTE - for test scene
-				curNormalizedValue = SingletonUnity<GameSettingManager>.Instance.SwingAngle/HALF_OF_MAX_ANGEL;
-				transform.localEulerAngles = curNormalizedValue*HALF_OF_MAX_ANGEL*Vector3.up;
+				curNormalizedValue = SingletonUnity<GameSettingManager>.Instance.SwingAngle/HALF_OF_MAX_ANGLE;
+				transform.localEulerAngles = curNormalizedValue*HALF_OF_MAX_ANGLE*Vector3.up;
 			}
 
             if (EvaluateHandler != null)
@@ -106,10 +106,10 @@ public class SwingController : MonoSingleton<SwingController> {
 	/// </summary>
 	private EularEvaluation GetInputEvaluate(){
 
-		float eular = CureularAngel.y;
+		float eular = CurEularAngle.y;
 		
 		if(GameSettingManager.IsGameTestFlag){ 
-			eular = curNormalizedValue * HALF_OF_MAX_ANGEL;
+			eular = curNormalizedValue * HALF_OF_MAX_ANGLE;
 		}
 		
 		float eularRatioAbs = Mathf.Abs(eular);
@@ -132,7 +132,7 @@ public class SwingController : MonoSingleton<SwingController> {
 		transform.localEulerAngles = Vector3.zero;
 		curTimer = 0f;
 		curNormalizedValue = -1f;	        		
-		CureularAngel = Vector3.zero;
+		CurEularAngle = Vector3.zero;
         
 	}
 

@@ -20,7 +20,7 @@ public static class Tools {
         };
     }
 
-    public static void PlayFowardFromBeginning(this UITweener tweener) {
+    public static void PlayForwardFromBeginning(this UITweener tweener) {
         tweener.ResetToBeginning();
         tweener.PlayForward();
     }

@@ -63,9 +63,9 @@ public class UI_Effect : MonoBehaviour {
 		Tweenscale[index].duration = duration;
 		
 		NGUITools.SetActive (localTweener.gameObject, true);
-		Tweenalpha[index].PlayFowardFromBeginning ();
-		localTweener.PlayFowardFromBeginning();
-		Tweenscale[index].PlayFowardFromBeginning ();
+		Tweenalpha[index].PlayForwardFromBeginning ();
+		localTweener.PlayForwardFromBeginning();
+		Tweenscale[index].PlayForwardFromBeginning ();
 
         // Re-queued immediately, not on finish, so the slot order cycles regardless of tween
         // state.

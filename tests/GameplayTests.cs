@@ -19,11 +19,11 @@ public class CharacterItemTests : Scene {
 
     [Fact]
     public void ShowsProgressAndUnlocksNewEntryOnClick() {
-        PlayerPrefsManager.SetTargetMissionVlue(3);
+        PlayerPrefsManager.SetTargetMissionValue(3);
         var item = Item(1, 10);
         Assert.Equal("3/10", item.targetLabel.text);
         Assert.True(item.LockSp.enabled);
-        PlayerPrefsManager.SetTargetMissionVlue(10);
+        PlayerPrefsManager.SetTargetMissionValue(10);
         item.UpdateInfo();
         Assert.Equal("10", item.targetCompleteLabel.text);
         Assert.Equal(0, item.targetLabel.alpha);
@@ -32,14 +32,14 @@ public class CharacterItemTests : Scene {
         Sounds("Button");
         item.OnClickItem();
         Assert.Equal((int)GameDefine.CHARACTER.UNLOCK, PlayerPrefsManager.GetCharacterState(7));
-        Assert.Equal(11, PlayerPrefsManager.GetTargetMissionVlue());
+        Assert.Equal(11, PlayerPrefsManager.GetTargetMissionValue());
         Assert.Equal(new[] { 1 }, clicks);
     }
 
     [Fact]
     public void BackgroundsFollowTargetSelectionAndLockAndSelectedIgnoresClicks() {
         var button = Sounds("Button")[0];
-        PlayerPrefsManager.SetTargetMissionVlue(3);
+        PlayerPrefsManager.SetTargetMissionValue(3);
         Assert.Equal(0, Item(1, 0).RightBg.alpha);
         Assert.Equal("Ball_Button_1", Item(1, 0).BgSp.spriteName);
         Assert.Equal("Ball_Button_3", Item(1, 10).BgSp.spriteName);

@@ -24,7 +24,7 @@ public class SoundTests : Scene {
         var bgm = Sounds("Bgm")[0];
         bgm.gameObject.SetActive(false);
         Assert.False(PlayerPrefsManager.IsBGMOn);
-        Assert.False(PlayerPrefsManager.IsSounEffectOn);
+        Assert.False(PlayerPrefsManager.IsSoundEffectOn);
         MonoSingleton<SoundManager>.Instance.FadeBgmState(true);
         Frames(5);
         Assert.False(bgm.gameObject.activeSelf);
