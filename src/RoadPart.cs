@@ -11,12 +11,12 @@ public class RoadPart : MonoBehaviour {
 
     void Awake() {
         if (Application.isEditor && CheckOnCollisionList.Count == 0) {
-            var temptrans = gameObject.GetComponentsInChildren<Transform>(true);
+            var transforms = gameObject.GetComponentsInChildren<Transform>(true);
 
-            for (int i = 0; i < temptrans.Length; i++) {
-                CheckOnCollision ccc = temptrans[i].GetComponent<CheckOnCollision>();
-                if (ccc != null) {
-                    CheckOnCollisionList.Add(ccc);
+            for (int i = 0; i < transforms.Length; i++) {
+                CheckOnCollision checkOnCollision = transforms[i].GetComponent<CheckOnCollision>();
+                if (checkOnCollision != null) {
+                    CheckOnCollisionList.Add(checkOnCollision);
                 }
             }
         }
