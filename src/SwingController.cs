@@ -164,13 +164,11 @@ public class SwingController : MonoSingleton<SwingController> {
         forceAngle = fixedForceAngle;
         forceAngle.x = xAngle;
 
-        float forceMultiplier = 1f;
-
         // Each call with a perfect angle adds one to the perfect mission count, so calling this
         // twice counts twice.
         if (GetInputEvaluate() == EularEvaluation.Perfect) { MonoSingleton<GameController>.Instance.CurMissionManager.UpdateMissionValue(GameDefine.MISSIONTYPE.PERFECT_TIMES, 1); }
         
-        return forceAngle.normalized * force * forceMultiplier;
+        return forceAngle.normalized * force;
 
     }
 

@@ -28,7 +28,7 @@ public class Trajectory : MonoBehaviour {
     public void ScaleTimeToSpeed(Rigidbody rigidbody, Vector3 force, int targetDuration) {
         // Calculate current force without torque
         int fullDuration = -1;
-        Vector3 endPos = rigidbody.CalculateMovement(maxStepCount, TIMESTEP, Vector3.zero, force, out fullDuration);
+        rigidbody.CalculateMovement(maxStepCount, TIMESTEP, Vector3.zero, force, out fullDuration);
 
         TimeMultiplier = Mathf.Min(RunDurationSpeedCap, Mathf.Max(minTimeSpeed, fullDuration / (float)targetDuration));
 
